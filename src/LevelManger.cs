@@ -134,6 +134,8 @@ public class LevelManger : MonoBehaviour {
 	}
 
 	public void resetPosition() {
+		fpsplayer[remainder].transform.position = Playerpos[remainder].transform.position;
+		fpsplayer[remainder].transform.rotation = Playerpos[remainder].transform.rotation;
 	}
 
 	public void playSound() {
