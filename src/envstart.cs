@@ -7,7 +7,7 @@ public class envstart : MonoBehaviour
     void Start()
     {
         // Spawns env once at this object's position and rotation.
-        GameObject i = Instantiate(env,this.gameObject.transform.position,this.gameObject.transform.rotation);
+        Instantiate(env,this.gameObject.transform.position,this.gameObject.transform.rotation);
     }
 
     // Update is called once per frame
